@@ -1,0 +1,29 @@
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization.Json;
+using System.Text;
+
+namespace JSON
+{
+    public static class JSONSerializer<TType> where TType : class
+    {
+        public static string Serialize(TType instance)
+        {
+            var serializer = new DataContractJsonSerializer(typeof(TType));
+            using (var stream = new MemoryStream())
+            {
+                serializer.WriteObject(stream, instance);
+                return System.Text.Encoding.Default.GetString(stream.ToArray());            
+            }
+        }
+
+        public static TType DeSerialize(string json)
+        {
+            using (var stream = new System.IO.MemoryStream(Encoding.Default.GetBytes(json)))
+            {
+                var serializer = new DataContractJsonSerializer(typeof(TType));
+                return serializer.ReadObject(stream) as TType;
+            }
+        }
+    }
+}
