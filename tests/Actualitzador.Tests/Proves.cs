@@ -95,11 +95,12 @@ namespace DalroTro.Act.Tests
         public void CopiaTotsElsArxiusITancaSenseObrir()
         {
             string desti = Arxiu("b.txt", "vell");
-            FrmActualitzador frm = Executar(Act(Arxiu("a.txt", "nou"), desti, Arxiu("c.txt", "c"), Arxiu("d.txt")));
+            FrmActualitzador frm = Executar(Act(Arxiu("a.txt", "nou"), desti, Arxiu("c.txt", "c"), Arxiu("d.txt"), Arxiu("còpia.txt", "ç"), Arxiu("dèsti.txt")));
 
             Assert.False(esgotat);
             Assert.Equal("nou", File.ReadAllText(desti));
             Assert.Equal("c", File.ReadAllText(Arxiu("d.txt")));
+            Assert.Equal("ç", File.ReadAllText(Arxiu("dèsti.txt")));
             Assert.Null(frm.errors);
             Assert.Empty(finestres);
         }

@@ -13,13 +13,13 @@ namespace JSON
             using (var stream = new MemoryStream())
             {
                 serializer.WriteObject(stream, instance);
-                return System.Text.Encoding.Default.GetString(stream.ToArray());            
+                return System.Text.Encoding.UTF8.GetString(stream.ToArray());            
             }
         }
 
         public static TType DeSerialize(string json)
         {
-            using (var stream = new System.IO.MemoryStream(Encoding.Default.GetBytes(json)))
+            using (var stream = new System.IO.MemoryStream(Encoding.UTF8.GetBytes(json)))
             {
                 var serializer = new DataContractJsonSerializer(typeof(TType));
                 return serializer.ReadObject(stream) as TType;
