@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
-using System.IO.Compression;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -42,7 +41,7 @@ namespace DalroTro.Act
                 Thread.Sleep(2000);
                 DateTime dtInici = DateTime.Now;
                 int rem = 0;
-                foreach (JSON.Arxius arx in act.Arxius)
+                foreach (Arxius arx in act.Arxius)
                 {
                     if (!arx.Origen.ToLower().Contains("actualitzador"))
                     {
@@ -50,7 +49,7 @@ namespace DalroTro.Act
                         {
                             File.Copy(arx.Origen, arx.Desti, true);
                         }
-                        catch (Exception err)
+                        catch (Exception)
                         {
                             ModifyProgressBarColor.SetState(pgBar, 2);
                             if (string.IsNullOrWhiteSpace(errors))
@@ -147,8 +146,7 @@ namespace DalroTro.Act
             byte[] imageBytes = Convert.FromBase64String(base64String);
             using (var ms = new MemoryStream(imageBytes, 0, imageBytes.Length))
             {
-                Image image = Image.FromStream(ms, true);
-                return image;
+                return Image.FromStream(ms, true);
             }
         }
 
@@ -186,7 +184,7 @@ namespace DalroTro.Act
         private void AssignarTextLabel(TimeSpan timeRemaining)
         {
             int minuts = Convert.ToInt32(Math.Floor(timeRemaining.TotalMinutes));
-            int segons = Convert.ToInt32(timeRemaining.Seconds);
+            int segons = timeRemaining.Seconds;
             string text = (minuts > 0 ? (minuts.ToString() + " minuts ") : "") + segons.ToString() + " segons";
 
             if (lblTemps.InvokeRequired)
