@@ -1,5 +1,4 @@
 using System.IO;
-using System.Linq;
 using System.Runtime.Serialization.Json;
 using System.Text;
 
@@ -13,13 +12,13 @@ namespace JSON
             using (var stream = new MemoryStream())
             {
                 serializer.WriteObject(stream, instance);
-                return System.Text.Encoding.UTF8.GetString(stream.ToArray());            
+                return Encoding.UTF8.GetString(stream.ToArray());
             }
         }
 
         public static TType DeSerialize(string json)
         {
-            using (var stream = new System.IO.MemoryStream(Encoding.UTF8.GetBytes(json)))
+            using (var stream = new MemoryStream(Encoding.UTF8.GetBytes(json)))
             {
                 var serializer = new DataContractJsonSerializer(typeof(TType));
                 return serializer.ReadObject(stream) as TType;
