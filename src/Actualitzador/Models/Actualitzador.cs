@@ -3,7 +3,7 @@ using System.Runtime.Serialization;
 
 namespace JSON
 {
-    [DataContractAttribute]
+    [DataContract]
     public class Actualitzador
     {
         [DataMember]

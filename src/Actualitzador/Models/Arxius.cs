@@ -2,7 +2,7 @@ using System.Runtime.Serialization;
 
 namespace JSON
 {
-    [DataContractAttribute]
+    [DataContract]
     public class Arxius
     {
         [DataMember]
